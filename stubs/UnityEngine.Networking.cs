@@ -1,0 +1,6 @@
+// Stand-in for Unity's networking (UnityEngine.Networking): NetworkBehaviour, a MonoBehaviour.
+namespace UnityEngine.Networking {
+
+	public class NetworkBehaviour : MonoBehaviour {
+	}
+}
