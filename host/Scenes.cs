@@ -59,7 +59,7 @@ public static class Scenes {
 		general.bg = new GameObject ("bg");
 		general.bg.AddComponent<SpriteRenderer> ().sprite = new Sprite { name = "bg" };
 
-		var puck = new GameObject ("puck");
+		var puck = general.puck = new GameObject ("puck");
 		puck.AddComponent<CircleCollider2D> ();
 		var goal = puck.AddComponent<GoalScript> ();
 		goal.puckstartposition = At ("puckstartposition", 0, 2);

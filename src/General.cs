@@ -22,6 +22,7 @@ public class General : MonoBehaviour {
 	public GameObject connectionPanel;
 	public Sprite one,two,three,four;
 	public GameObject bg;
+	public GameObject puck;
 	float timer;
 	public float GameTimer;
 	public Text leveltimer;
@@ -340,6 +341,16 @@ if (Input.GetKeyDown(KeyCode.Escape)) {
 		// Scores are raised by GoalScript and are only copied to the labels here.
 		scorep1.text = P1_Score.ToString();
 		scorep2.text = P2_Score.ToString();
+		// After a goal the puck comes back once timer runs out.
+		if (GoalScript.goal1 || GoalScript.goal2) {
+			timer -= Time.deltaTime;
+			if (timer <= 0) {
+				puck.SetActive(true);
+				GoalScript.goal1 = false;
+				GoalScript.goal2 = false;
+				timer = 2;
+			}
+		}
 	}
 
 

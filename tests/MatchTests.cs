@@ -114,10 +114,21 @@ public class MatchTests : Game {
 		Assert.Equal (-2f, Find ("puck").transform.position.y);
 		Assert.Equal (3f, AiDelay.timer, 0.05f);
 		Assert.Contains ("play goalSound", Printed ());
-		Find ("puck").SetActive (true);
-		Do ("wait 1", "hit goalp2", "wait 0.02");
-		Assert.Equal ("1", Text ("scorep2"));
+	}
+
+	[Fact]
+	public void PuckComesBackAfterAGoal () {
+		Play (1);
+		Do ("wait 2", "hit goalp2", "wait 1.96");
+		Assert.False (Find ("puck").activeSelf);
+		Do ("wait 0.06");
+		Assert.True (Find ("puck").activeSelf);
 		Assert.Equal (2f, Find ("puck").transform.position.y);
+		Do ("wait 0.76", "hit goalp1");
+		Assert.Equal (0, General.P1_Score);
+		Do ("wait 0.12", "hit goalp1", "wait 0.02");
+		Assert.Equal ("1", Text ("scorep1"));
+		Assert.Equal (1, General.P2_Score);
 	}
 
 	[Fact]
