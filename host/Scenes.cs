@@ -49,6 +49,8 @@ public static class Scenes {
 		general.DrawPanel = Panel ("DrawPanel");
 		general.QuitPanel = Panel ("QuitPanel");
 		general.connectionPanel = Panel ("connectionPanel");
+		// Scene 2 waits for its players.
+		general.connectionPanel.SetActive (index == 2);
 		general.scorep1 = new GameObject ("scorep1").AddComponent<Text> ();
 		general.scorep2 = new GameObject ("scorep2").AddComponent<Text> ();
 		general.leveltimer = new GameObject ("leveltimer").AddComponent<Text> ();

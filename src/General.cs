@@ -219,6 +219,11 @@ public class General : MonoBehaviour {
 				}
 			}
 		}
+		// Scene 2 counts down once both players are in.
+		if (Application.loadedLevel == 2 && !multistart && GameObject.FindGameObjectsWithTag("Player").Length >= 2) {
+			multistart = true;
+			connectionPanel.SetActive(false);
+		}
 		// The same end-of-match rules as scene 1 apply here, with a different provider order.
 		if (Application.loadedLevel == 2 && multistart) {
 			if (GameTimer > 0) {

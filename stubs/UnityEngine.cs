@@ -72,7 +72,12 @@ namespace UnityEngine {
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return Engine.objects.FirstOrDefault (o => o.active && o.tag == tag);
+			return FindGameObjectsWithTag (tag).FirstOrDefault ();
+		}
+
+		// Among the active objects.
+		public static GameObject[] FindGameObjectsWithTag (string tag) {
+			return Engine.objects.Where (o => o.active && o.tag == tag).ToArray ();
 		}
 	}
 

@@ -49,6 +49,20 @@ public class MatchTests : Game {
 	}
 
 	[Fact]
+	public void TwoPlayerCountdownStartsOnceBothPlayersAreIn () {
+		Play (2);
+		Do ("wait 5");
+		Assert.Equal ("100", Text ("leveltimer"));
+		Assert.True (Find ("connectionPanel").activeSelf);
+		Do ("join", "wait 0.02");
+		Assert.False (Find ("connectionPanel").activeSelf);
+		Do ("wait 99");
+		Assert.Equal ("1", Text ("leveltimer"));
+		Do ("wait 2");
+		Assert.True (Find ("DrawPanel").activeSelf);
+	}
+
+	[Fact]
 	public void TimerLabelCountsDownInWholeSeconds () {
 		Play (1);
 		var start = General.GameTimer;
@@ -74,13 +88,17 @@ public class MatchTests : Game {
 	}
 
 	[Theory]
-	[InlineData (1, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "UnityAds Show")]
-	[InlineData (0, 1, "Heyzap Show", "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "StartApp showAd")]
-	[InlineData (0, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "UnityAds Show")]
-	public void MatchEndAdComesFromTheFirstReadyNetwork (int p1, int p2, params string[] order) {
+	[InlineData (1, 1, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "UnityAds Show")]
+	[InlineData (1, 0, 1, "Heyzap Show", "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "StartApp showAd")]
+	[InlineData (1, 0, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "UnityAds Show")]
+	[InlineData (2, 1, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "UnityAds Show")]
+	[InlineData (2, 0, 1, "Heyzap Show", "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "AdMob showInterstitial", "StartApp showAd")]
+	[InlineData (2, 0, 0, "Vungle playAd YOUR_VUNGLE_PLACEMENT_ID", "UnityAds Show")]
+	public void MatchEndAdComesFromTheFirstReadyNetwork (int level, int p1, int p2, params string[] order) {
 		for (int ready = 0; ready < order.Length; ready++) {
 			Host.Start ();
-			Play (1);
+			Play (level);
+			Do ("join");
 			for (int i = 0; i < ready; i++)
 				UseUp (order [i]);
 			General.P1_Score = p1;
