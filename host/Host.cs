@@ -108,7 +108,8 @@ public static class Host {
 
 	// Contacts reach only an active puck whose collider is on.
 	static bool Touching () {
-		var touching = Puck () != null && Puck ().activeSelf && Puck ().GetComponent<Collider2D> ().enabled;
+		var puck = Puck ();
+		var touching = puck != null && puck.activeSelf && puck.GetComponent<Collider2D> ().enabled;
 		if (!touching)
 			Console.WriteLine ("no contact: the puck is hidden or its collider is off");
 		return touching;
