@@ -18,27 +18,27 @@ public class GoalScript : NetworkBehaviour {
 	public GameObject puck2ndStartposition;
 	float bordertimer;
 	public GameObject b1,b2,b3,b4,b5,b6,b7,b8;
-	float timer2;
+	float collidertimer;
 	void Start () {
 		timer = 2;
 		goal1 = false;
 		goal2 = false;
 		General = GameObject.FindGameObjectWithTag ("general");
 		bordertimer = 0;
-		timer2 = 2f;
+		collidertimer = 2f;
 	}
 	
 
 	
 	// Update is called once per frame
 	void Update () {
-		// The collider stays off while timer2 runs: 2 seconds at start and 0.85 seconds after each
+		// The collider stays off while collidertimer runs: 2 seconds at start and 0.85 seconds after each
 		// goal. This stops the puck from hitting anything right after being placed.
-		if (timer2 > 0) {
+		if (collidertimer > 0) {
 			gameObject.GetComponent<CircleCollider2D> ().enabled = false;
-			timer2-=Time.deltaTime;
+			collidertimer-=Time.deltaTime;
 				}
-		if (timer2 <= 0) {
+		if (collidertimer <= 0) {
 			gameObject.GetComponent<CircleCollider2D> ().enabled = true;
 		}
 		if (bordertimer > 0) {
@@ -76,7 +76,7 @@ public class GoalScript : NetworkBehaviour {
 				AiDelay.timer = 3f;
 			}
 			goal1 = true;
-			timer2 = 0.85f;
+			collidertimer = 0.85f;
 			General.GetComponent<General>().P1_Score+=1;
 			gameObject.SetActive(false);
 			gameObject.transform.position = puck2ndStartposition.transform.position;
@@ -89,7 +89,7 @@ public class GoalScript : NetworkBehaviour {
 			if(Application.loadedLevel==1){
 				AiDelay.timer = 3f;
 			}
-			timer2 = 0.85f;
+			collidertimer = 0.85f;
 			goal2 = true;
 			General.GetComponent<General>().P2_Score +=1;
 			gameObject.SetActive(false);
